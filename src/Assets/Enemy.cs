@@ -1,0 +1,28 @@
+using UnityEngine;
+public class Enemy : MonoBehaviour
+{
+	public Rigidbody player;
+	public float bounceAmount = 8f;
+	public Transform particles;
+	public Animator enemyAnimator;
+	private Animator enemyCenterAnimator;
+	public GameObject colliders;
+	public void Awake()
+	{
+		enemyCenterAnimator = GetComponent<Animator>();
+	}
+	public void Die()
+	{
+		Transform particlesClone;
+		float temp;
+		Vector3 tempVector;
+		
+		player.velocity = tempVector = new Vector3(player.velocity.x, temp = bounceAmount, player.velocity.z);
+		particlesClone = Instantiate(particles, enemyAnimator.transform.position, enemyAnimator.transform.rotation) as Transform;
+		enemyAnimator.SetTrigger("Die");
+		enemyCenterAnimator.SetTrigger("Stop");
+		Destroy(colliders);
+		Destroy(particlesClone.gameObject, 3);
+		Destroy(gameObject, 10);
+	}
+}
