@@ -10,11 +10,11 @@ public class BallControl : MonoBehaviour
 	public AudioClip Hit03;
 	public AudioClip toPlay;
 	public Vector3 direction = Vector3.down;
-	public int distance;
+	public float distance;
 	public Rigidbody thisRigidbody;
-	public virtual void start()
+	public virtual void Start()
 	{
-		distance = (int)GetComponent<Collider>().bounds.extents.y;
+		distance = GetComponent<Collider>().bounds.extents.y;
 		thisRigidbody = GetComponent<Rigidbody>();
 	}
 	public virtual void Update()

@@ -17,6 +17,7 @@ public class TouchControl : MonoBehaviour
 		if (Input.touchCount > 0)
 		{
 			if (Input.GetTouch(0).position.x > Screen.width / 2) rotation = 1 * rotationSpeed; else if (Input.GetTouch(0).position.x < Screen.width / 2) rotation = -1 * rotationSpeed;
+			GetComponent<Rigidbody>().AddRelativeTorque(Vector3.back * rotation * Time.deltaTime);
 			for (int i = 0; i < Input.touchCount; i++)
 			{
 				Touch t = Input.GetTouch(i);
