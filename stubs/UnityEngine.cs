@@ -205,6 +205,7 @@ namespace UnityEngine
 	public struct Vector2(float x, float y)
 	{
 		public float x = x, y = y;
+		public static Vector2 zero => new(0, 0);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
 	}
 

@@ -128,6 +128,8 @@ public class JobTests
 		Assert.Equal(10, body.velocity.y);
 		body.velocity = Vector3.zero;
 		Touch(TouchPhase.Began, 100, 300);
+		Touch(TouchPhase.Ended, 100, 300);
+		Touch(TouchPhase.Began, 100, 300);
 		Touch(TouchPhase.Moved, 100, 100);
 		Touch(TouchPhase.Ended, 100, 100);
 		Assert.Equal(0, body.velocity.y);

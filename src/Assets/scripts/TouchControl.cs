@@ -27,6 +27,7 @@ public class TouchControl : MonoBehaviour
 					case TouchPhase.Began:
 					{
 						startPos = t.position;
+						direction2 = Vector2.zero;
 						directionChoosen = false;
 						break;
 					}
