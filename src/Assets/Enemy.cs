@@ -13,12 +13,8 @@ public class Enemy : MonoBehaviour
 	}
 	public void Die()
 	{
-		Transform particlesClone;
-		float temp;
-		Vector3 tempVector;
-		
-		player.velocity = tempVector = new Vector3(player.velocity.x, temp = bounceAmount, player.velocity.z);
-		particlesClone = Instantiate(particles, enemyAnimator.transform.position, enemyAnimator.transform.rotation) as Transform;
+		player.velocity = new Vector3(player.velocity.x, bounceAmount, player.velocity.z);
+		Transform particlesClone = Instantiate(particles, enemyAnimator.transform.position, enemyAnimator.transform.rotation) as Transform;
 		enemyAnimator.SetTrigger("Die");
 		enemyCenterAnimator.SetTrigger("Stop");
 		Destroy(colliders);

@@ -30,10 +30,7 @@ public class BallControl : MonoBehaviour
 	}
 	public virtual void jump()
 	{
-		int tempNum;
-		Vector3 tempVector;
-		
-		GetComponent<Rigidbody>().velocity = tempVector = new Vector3(GetComponent<Rigidbody>().velocity.x, tempNum = jumpPower, GetComponent<Rigidbody>().velocity.z);
+		GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, jumpPower, GetComponent<Rigidbody>().velocity.z);
 	}
 	public virtual void OnCollisionEnter()
 	{

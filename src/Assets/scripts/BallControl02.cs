@@ -33,22 +33,15 @@ public class BallControl02 : MonoBehaviour
 			//error in direction needed to be backwards
 			GetComponent<Rigidbody>().AddRelativeTorque(Vector3.back * rot);
 			//Jump
-			float temp;
-			Vector3 tempVector;
-			
 			if (Input.GetKeyDown("w") && isOnGround())
 			{
-				temp = GetComponent<Rigidbody>().velocity.y + jumpPower;
-				GetComponent<Rigidbody>().velocity = tempVector = new Vector3(GetComponent<Rigidbody>().velocity.x, temp, GetComponent<Rigidbody>().velocity.z);
+				GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y + jumpPower, GetComponent<Rigidbody>().velocity.z);
 			}
 			
 			if (Input.GetKeyUp("w"))
 			{if (!(GetComponent<Rigidbody>().velocity.y <= 6))
 			{
-				int tempNum;
-				Vector3 tempVector2;
-				
-				GetComponent<Rigidbody>().velocity = tempVector2 = new Vector3(GetComponent<Rigidbody>().velocity.x, tempNum = 6, GetComponent<Rigidbody>().velocity.z);
+				GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 6, GetComponent<Rigidbody>().velocity.z);
 			}}
 		}
 	}

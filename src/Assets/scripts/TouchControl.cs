@@ -47,16 +47,10 @@ public class TouchControl : MonoBehaviour
 				}
 				if (directionChoosen)
 				{if (!(direction2.y <= 0)) {
-					int tempNum3;
-					Vector3 tempVector3;
-					
-					GetComponent<Rigidbody>().velocity = tempVector3 = new Vector3(GetComponent<Rigidbody>().velocity.x, tempNum3 = jumpPower, GetComponent<Rigidbody>().velocity.z);
+					GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, jumpPower, GetComponent<Rigidbody>().velocity.z);
 				}} else {if (!(GetComponent<Rigidbody>().velocity.y <= 6))
 				{
-					int tempNum4;
-					Vector3 tempVector4;
-					
-					GetComponent<Rigidbody>().velocity = tempVector4 = new Vector3(GetComponent<Rigidbody>().velocity.x, tempNum4 = 6, GetComponent<Rigidbody>().velocity.z);
+					GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 6, GetComponent<Rigidbody>().velocity.z);
 				}}
 			}
 		}
