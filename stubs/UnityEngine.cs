@@ -56,11 +56,11 @@ namespace UnityEngine
 		public string tag => gameObject.tag;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponentInParent(Type type)
+		public T GetComponentInParent<T>() where T : Component
 		{
 			for (Transform t = transform; t != null; t = t.parent)
 			{
-				Component found = t.gameObject.components.FirstOrDefault(type.IsInstanceOfType);
+				T found = t.GetComponent<T>();
 				if (found != null) return found;
 			}
 			return null;

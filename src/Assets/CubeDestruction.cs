@@ -8,7 +8,7 @@ public class CubeDestruction : MonoBehaviour
 		GetComponent<Rigidbody>().isKinematic = true;
 		GetComponent<SphereCollider>().enabled = false;
 		wholeCell.gameObject.SetActive(false);
-		Transform fractureClone = Instantiate(fracturedCells, transform.position, transform.rotation) as Transform;
+		Transform fractureClone = Instantiate(fracturedCells, transform.position, transform.rotation);
 		fractureClone.gameObject.SetActive(true);
 		Destroy(fractureClone.gameObject, 10);
 	}

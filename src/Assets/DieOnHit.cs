@@ -3,7 +3,7 @@ public class DieOnHit : MonoBehaviour
 {
 	public void OnTriggerEnter()
 	{
-		Enemy monster = (Enemy)transform.GetComponentInParent(typeof(Enemy));
+		Enemy monster = GetComponentInParent<Enemy>();
 		monster.Die();
 	}
 }

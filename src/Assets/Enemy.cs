@@ -14,7 +14,7 @@ public class Enemy : MonoBehaviour
 	public void Die()
 	{
 		player.velocity = new Vector3(player.velocity.x, bounceAmount, player.velocity.z);
-		Transform particlesClone = Instantiate(particles, enemyAnimator.transform.position, enemyAnimator.transform.rotation) as Transform;
+		Transform particlesClone = Instantiate(particles, enemyAnimator.transform.position, enemyAnimator.transform.rotation);
 		enemyAnimator.SetTrigger("Die");
 		enemyCenterAnimator.SetTrigger("Stop");
 		Destroy(colliders);

@@ -5,7 +5,7 @@ public class KillOnHit : MonoBehaviour
 	public void OnTriggerEnter()
 	{
 		player.GetComponent<Respawn>().restartLevel();
-		Enemy monster = (Enemy)transform.GetComponentInParent(typeof(Enemy));
+		Enemy monster = GetComponentInParent<Enemy>();
 		player.GetComponent<CubeDestruction>().Destruct();
 	}
 }

@@ -11,7 +11,7 @@ public class CoinPickUpScript : MonoBehaviour
 			//add to our total coins
 			ScriptGUI.Score += coinValue;
 			//Clone our particle effect
-			Transform particleClone = Instantiate(particleEffect, gameObject.transform.position, gameObject.transform.rotation) as Transform;
+			Transform particleClone = Instantiate(particleEffect, gameObject.transform.position, gameObject.transform.rotation);
 			//destroy the particle effect shortly after the ball collides with the coin
 			Destroy(particleClone.gameObject, 2);
 			//de;ete the coin from our level

@@ -10,7 +10,7 @@ public class MainMenu : MonoBehaviour
 	{
 		if (!GameObject.FindGameObjectWithTag("MusicManager"))
 		{
-			musicManager = Instantiate(musicManagerPrefab, transform.position, Quaternion.identity) as Transform;
+			musicManager = Instantiate(musicManagerPrefab, transform.position, Quaternion.identity);
 			musicManager.name = musicManagerPrefab.name;
 			DontDestroyOnLoad(musicManager);
 		}

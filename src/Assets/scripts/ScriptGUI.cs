@@ -19,7 +19,7 @@ public class ScriptGUI : MonoBehaviour
 	{
 		if (!GameObject.FindGameObjectWithTag("MusicManager"))
 		{
-			Transform musicManager = Instantiate(musicManagerPrefab, transform.position, Quaternion.identity) as Transform;
+			Transform musicManager = Instantiate(musicManagerPrefab, transform.position, Quaternion.identity);
 			musicManager.name = musicManagerPrefab.name;
 			DontDestroyOnLoad(musicManager);
 		}
