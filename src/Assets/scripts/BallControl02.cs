@@ -39,10 +39,12 @@ public class BallControl02 : MonoBehaviour
 			}
 			
 			if (Input.GetKeyUp("w"))
-			{if (!(GetComponent<Rigidbody>().velocity.y <= 6))
 			{
-				GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 6, GetComponent<Rigidbody>().velocity.z);
-			}}
+				if (GetComponent<Rigidbody>().velocity.y > 6)
+				{
+					GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 6, GetComponent<Rigidbody>().velocity.z);
+				}
+			}
 		}
 	}
 	public virtual bool isOnGround()

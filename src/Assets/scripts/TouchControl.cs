@@ -46,12 +46,16 @@ public class TouchControl : MonoBehaviour
 					}
 				}
 				if (directionChoosen)
-				{if (!(direction2.y <= 0)) {
-					GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, jumpPower, GetComponent<Rigidbody>().velocity.z);
-				}} else {if (!(GetComponent<Rigidbody>().velocity.y <= 6))
+				{
+					if (direction2.y > 0)
+					{
+						GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, jumpPower, GetComponent<Rigidbody>().velocity.z);
+					}
+				}
+				else if (GetComponent<Rigidbody>().velocity.y > 6)
 				{
 					GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 6, GetComponent<Rigidbody>().velocity.z);
-				}}
+				}
 			}
 		}
 	}
