@@ -5,7 +5,6 @@ public class KillOnHit : MonoBehaviour
 	public void OnTriggerEnter()
 	{
 		player.GetComponent<Respawn>().restartLevel();
-		Enemy monster = GetComponentInParent<Enemy>();
 		player.GetComponent<CubeDestruction>().Destruct();
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 public class Respawn : MonoBehaviour
 {
 	public AudioClip toPlay;
